@@ -1,5 +1,4 @@
 using UnityEngine;
-using XD;
 
 namespace ERCharacter {
 	public enum eElement {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Player_Particle.Kaizen_Jump
+namespace ERCharacter.Player_Particle.Kaizen_Jump
 {
 	public class Particle_Kaizen_Jump : MonoBehaviour 
 	{

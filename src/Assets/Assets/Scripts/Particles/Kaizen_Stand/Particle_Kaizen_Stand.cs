@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Player_Particle.Kaizen_Stand
+namespace ERCharacter.Player_Particle.Kaizen_Stand
 {
 	public class Particle_Kaizen_Stand : MonoBehaviour 
 	{
