@@ -49,6 +49,7 @@ public class CharacterManager : MonoBehaviour {
 			if (m_eCMIPlayerInput[ii] != eCMInput.eCMINull)
 			{
 				m_v2GUITilePos[ii] = CalculateGUITilePos(m_eCMCActor[ii]);
+				PostStartSpawn(m_eCMCActor[ii], ii + 1);
 			}
 		}
 
