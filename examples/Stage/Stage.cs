@@ -36,8 +36,8 @@ public static class Stage {
 		triggerCheck.radius = 0.19f;
 
 		Kaizen kaizen = root.AddComponent<Kaizen>();
-		kaizen.gO_PlayerTexture = Display(root, "PlayerTexture");
-		kaizen.gO_PlayerTexture.renderer.enabled = true;
+		kaizen.gO_PlayerTexture = Child(root, "PlayerTexture");
+		kaizen.gO_PlayerTexture.AddComponent<Renderer>();
 		kaizen.gO_HitDetectionBox = Child(root, "HitDetectionBox");
 		Collider hitBox = kaizen.gO_HitDetectionBox.AddComponent<Collider>();
 		hitBox.isTrigger = true;

@@ -142,13 +142,14 @@ namespace UnityEngine {
 		// Pairs on different objects (not a parent and its child) that begin to overlap: triggers if either is one, else collisions.
 		internal static void SendContacts(){
 			List<Collider> colliders = Colliders();
+			List<(Vector3 min, Vector3 max)> boxes = colliders.ConvertAll(collider => collider.Box());
 			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 			for(int i = 0; i < colliders.Count; i++){
 				for(int j = i + 1; j < colliders.Count; j++){
 					Collider a = colliders[i];
 					Collider b = colliders[j];
-					(Vector3 min, Vector3 max) boxA = a.Box();
-					(Vector3 min, Vector3 max) boxB = b.Box();
+					(Vector3 min, Vector3 max) boxA = boxes[i];
+					(Vector3 min, Vector3 max) boxB = boxes[j];
 					if(a.transform.IsChildOf(b.transform) || b.transform.IsChildOf(a.transform)
 						|| !Overlap(boxA, boxB, 0) || !Overlap(boxA, boxB, 1) || !Overlap(boxA, boxB, 2)){
 						continue;
