@@ -67,6 +67,15 @@ public class JobTests : Game {
 		Run(60);
 		Assert.Equal(-0.5f, texture.mainTextureScale.x);
 		Assert.True(Kaizen.transform.position.x > x);
+
+		// Held on, the speed levels off at the maximum walking speed, either way.
+		foreach(float direction in new[] { -1f, 1f }){
+			Input.SetAxis("P1 Horizontal", direction);
+			Run(900);
+			x = Kaizen.transform.position.x;
+			Run(60);
+			Assert.Equal(-35f*direction, Kaizen.transform.position.x - x, 1);
+		}
 	}
 
 	[Fact]

@@ -1313,16 +1313,16 @@ namespace ERCharacter{
 			if(Mathf.Abs(m_fXAxisInput) >= c_fDirectionInputDeadZone){
 				targetXMove = m_v3MoveVector.x;
 				if(m_fXAxisInput < 0f){
-					if(targetXMove > -m_fMaxWalkingSpeed){
+					if(targetXMove < m_fMaxWalkingSpeed){
 						targetXMove = (targetXMove + ( -m_fWalkingAcceleration*m_fXAxisInput ) );
 					}else{
-						targetXMove = -m_fMaxWalkingSpeed;
+						targetXMove = m_fMaxWalkingSpeed;
 					}
 				}else{
-					if(targetXMove < m_fMaxWalkingSpeed){
+					if(targetXMove > -m_fMaxWalkingSpeed){
 						targetXMove = (targetXMove - ( m_fWalkingAcceleration*m_fXAxisInput ) );
 					}else{
-						targetXMove = m_fMaxWalkingSpeed;
+						targetXMove = -m_fMaxWalkingSpeed;
 					}
 				}
 			}
