@@ -959,14 +959,10 @@ namespace ERCharacter{
 		
 		protected virtual void AnimateWalkState(){
 			if(m_fCurrentFrame >= (m_fPrevAnimFrame + m_fFrameCountWalkCycle)){
-				int temp = (int)(((m_fCurrentFrame - m_fPrevStateFrame)/(m_fFrameCountWalkCycle*4f))*4) % 4;
+				int walkFrame = (int)(((m_fCurrentFrame - m_fPrevStateFrame)/(m_fFrameCountWalkCycle*4f))*4) % 4;
 				RaycastHit hit;
 				GameObject hitObj;
-				RaycastHit hit2;
-				GameObject hitObj2;
-				RaycastHit hit3;
-				GameObject hitObj3;
-				switch (temp){
+				switch (walkFrame){
 				//AnimationFrame
 				case 0:
 					if(m_bFaceRight){
@@ -984,7 +980,7 @@ namespace ERCharacter{
 					if(Physics.Raycast(transform.position, -transform.up, out hit, 8f)){
 						hitObj = hit.collider.gameObject;
 						
-						switch (hitObj.tag.ToString()){
+						switch (hitObj.tag){
 							case "Landscape":
 						
 								hitObj.GetComponent<Landscape>().PlayWalking();
@@ -1008,13 +1004,13 @@ namespace ERCharacter{
 					}else{
 						gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.5f, 14f/16f);
 					}
-					if(Physics.Raycast(transform.position, -transform.up, out hit2, 8f)){
-						hitObj2 = hit2.collider.gameObject;
+					if(Physics.Raycast(transform.position, -transform.up, out hit, 8f)){
+						hitObj = hit.collider.gameObject;
 						
-						switch (hitObj2.tag.ToString()){
+						switch (hitObj.tag){
 							case "Landscape":
 						
-								hitObj2.GetComponent<Landscape>().PlayWalking();
+								hitObj.GetComponent<Landscape>().PlayWalking();
 								
 								break;
 							case "Platform":
@@ -1029,13 +1025,13 @@ namespace ERCharacter{
 						gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.5f, 14f/16f);
 					}
 					
-					if(Physics.Raycast(transform.position, -transform.up, out hit3, 8f)){
-						hitObj3 = hit3.collider.gameObject;
+					if(Physics.Raycast(transform.position, -transform.up, out hit, 8f)){
+						hitObj = hit.collider.gameObject;
 						
-						switch (hitObj3.tag.ToString()){
+						switch (hitObj.tag){
 							case "Landscape":
 						
-								hitObj3.GetComponent<Landscape>().PlayWalking();
+								hitObj.GetComponent<Landscape>().PlayWalking();
 								
 								break;
 							case "Platform":
@@ -1435,7 +1431,7 @@ namespace ERCharacter{
 				RaycastHit hit;
 				if(Physics.Raycast(transform.position, -transform.up, out hit, 8f)){
 					GameObject hitObj = hit.collider.gameObject;
-					switch (hitObj.tag.ToString()){
+					switch (hitObj.tag){
 					case "Landscape":
 						hitObj.GetComponent<Landscape>().PlayLanding();
 						break;

@@ -96,7 +96,7 @@ namespace ERCharacter.Player_Particle.Kaizen_Jump
 
 		public void OnCollisionEnter(Collision a_CollidedObject)
 		{
-			string l_stObjectTag = a_CollidedObject.gameObject.tag.ToString();
+			string l_stObjectTag = a_CollidedObject.gameObject.tag;
 			
 			switch (l_stObjectTag)
 			{
@@ -146,7 +146,7 @@ namespace ERCharacter.Player_Particle.Kaizen_Jump
 
 		public void OnTriggerEnter(Collider a_CollidedObject)
 		{
-			string l_stObjectTag = a_CollidedObject.gameObject.tag.ToString();
+			string l_stObjectTag = a_CollidedObject.gameObject.tag;
 			
 			switch (l_stObjectTag)
 			{
