@@ -601,7 +601,7 @@ namespace ERCharacter{
 					SetPlayerState(ePlayerState.ePSGuard);
 				}else if(m_bJumpInput){
 					BeginJumpPreparations();
-				}else if(m_fYAxisInput < -.25f){
+				}else if(m_fYAxisInput < -c_fDirectionInputDeadZone){
 					CheckDirectionFacing();
 					ReadGroundedAttackingInput();
 				}else{
@@ -622,7 +622,7 @@ namespace ERCharacter{
 			if(m_ControllerComponent.isGrounded == true){
 				CheckDirectionFacing();
 				if(m_fCurrentFrame >= (m_fPrevStateFrame + m_fFrameCountJumpPrep)){
-					if(m_fYMaxJumpRatePreJump >= 0.25f){
+					if(m_fYMaxJumpRatePreJump >= c_fDirectionInputDeadZone){
 						m_v3MoveVector = new Vector3(m_v3MoveVector.x, m_fMaxJumpingForce*m_fYMaxJumpRatePreJump, m_v3MoveVector.z);
 						m_fYMaxJumpRatePreJump = 0f;
 						SetPlayerState(ePlayerState.ePSJump);
@@ -632,7 +632,7 @@ namespace ERCharacter{
 						SetPlayerState(ePlayerState.ePSJump);
 					}
 				}else{
-					if(m_fYAxisInput >= 0.25f && m_fYAxisInput > m_fYMaxJumpRatePreJump){
+					if(m_fYAxisInput >= c_fDirectionInputDeadZone && m_fYAxisInput > m_fYMaxJumpRatePreJump){
 						m_fYMaxJumpRatePreJump = m_fYAxisInput;
 					}
 				}
@@ -1333,7 +1333,7 @@ namespace ERCharacter{
 		
 		protected void BeginJumpPreparations(){
 			SetPlayerState(ePlayerState.ePSJumpPrep);			
-			if(m_fYAxisInput > 0.25f){
+			if(m_fYAxisInput > c_fDirectionInputDeadZone){
 				m_fYMaxJumpRatePreJump = m_fYAxisInput;
 			}else{
 				m_fYMaxJumpRatePreJump = 0;
@@ -1352,14 +1352,14 @@ namespace ERCharacter{
 					switch(m_PlayState){
 					case ePlayerState.ePSDuck:
 						gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0f, 12f/16f);
-						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(0.5f, 1f/16f);
+						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(c_fTileWidthSpacingPerTile, c_fTileHeightSpacingPerTile);
 						break;
 					case ePlayerState.ePSJump:
 						gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0f, 10f/16f);
-						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(0.5f, 1f/16f);
+						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(c_fTileWidthSpacingPerTile, c_fTileHeightSpacingPerTile);
 						break;
 					default:
-						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(0.5f, 1f/16f);
+						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(c_fTileWidthSpacingPerTile, c_fTileHeightSpacingPerTile);
 						break;
 					}
 				}else{
@@ -1372,14 +1372,14 @@ namespace ERCharacter{
 					switch(m_PlayState){
 					case ePlayerState.ePSDuck:
 						gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.5f, 12f/16f);
-						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(-0.5f, 1f/16f);
+						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(-c_fTileWidthSpacingPerTile, c_fTileHeightSpacingPerTile);
 						break;
 					case ePlayerState.ePSJump:
 						gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.5f, 10f/16f);
-						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(-0.5f, 1f/16f);
+						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(-c_fTileWidthSpacingPerTile, c_fTileHeightSpacingPerTile);
 						break;
 					default:
-						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(-0.5f, 1f/16f);
+						gO_PlayerTexture.renderer.material.mainTextureScale = new Vector2(-c_fTileWidthSpacingPerTile, c_fTileHeightSpacingPerTile);
 						break;
 					}
 				}
@@ -1391,8 +1391,8 @@ namespace ERCharacter{
 		
 		protected void ReadGroundedAttackingInput(){
 			
-			if(Mathf.Abs(m_fYAxisInput) > 0.25f){	
-				if(m_fYAxisInput < -0.25f){
+			if(Mathf.Abs(m_fYAxisInput) > c_fDirectionInputDeadZone){	
+				if(m_fYAxisInput < -c_fDirectionInputDeadZone){
 					if(m_bAttackInput){
 						SetPlayerState(ePlayerState.ePSDuckAttack);
 					}else if(m_bSpecialInput){
