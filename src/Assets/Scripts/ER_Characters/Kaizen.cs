@@ -98,7 +98,7 @@ namespace ERCharacter{
 					
 					// First part of walking cycle
 					case ePlayerState.ePSWalk1:
-						ChangeBoundingBox(Vector3.zero, 1.0f, c_fDirectionInputDeadZone);
+						ChangeBoundingBox(Vector3.zero, 1.0f, 0.25f);
 						if(m_bFaceRight){
 							gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.0f, 0.875f);
 						}
@@ -111,7 +111,7 @@ namespace ERCharacter{
 					
 					// Player has crouched slightly and is ready to guard.
 					case ePlayerState.ePSGuard:
-						ChangeBoundingBox(new Vector3(-0.0625f, 0.0f, 0.0f), 1.0f, c_fDirectionInputDeadZone);
+						ChangeBoundingBox(new Vector3(-0.0625f, 0.0f, 0.0f), 1.0f, 0.25f);
 						if(m_bFaceRight){
 							gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.0f, 0.8125f);
 						}
@@ -175,7 +175,7 @@ namespace ERCharacter{
 					
 					// Player attacks standing
 					case ePlayerState.ePSStandAttack:
-						ChangeBoundingBox(new Vector3(-0.03125f, 0.0f, 0.0f), 1.0f, c_fDirectionInputDeadZone);
+						ChangeBoundingBox(new Vector3(-0.03125f, 0.0f, 0.0f), 1.0f, 0.25f);
 						if(m_bFaceRight){
 							gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.0f, 0.5f);
 						}
@@ -229,10 +229,10 @@ namespace ERCharacter{
 					case ePlayerState.ePSStandSpecial:
 						ChangeBoundingBox(Vector3.zero, 1.0f, 0.1875f);
 						if(m_bFaceRight){
-							gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.0f, c_fDirectionInputDeadZone);
+							gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.0f, 0.25f);
 						}
 						else{
-							gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.5f, c_fDirectionInputDeadZone);
+							gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.5f, 0.25f);
 						}
 				
 						TurnOffHitDetection();
@@ -240,7 +240,7 @@ namespace ERCharacter{
 					
 					// Player uses ducking special attack
 					case ePlayerState.ePSDuckSpecial:
-						ChangeBoundingBox(new Vector3(-0.0625f, -0.125f, 0.0f), 0.8125f, c_fDirectionInputDeadZone);
+						ChangeBoundingBox(new Vector3(-0.0625f, -0.125f, 0.0f), 0.8125f, 0.25f);
 						if(m_bFaceRight){
 							gO_PlayerTexture.renderer.material.mainTextureOffset = new Vector2(0.0f, 0.1875f);
 						}
@@ -468,15 +468,15 @@ namespace ERCharacter{
 				// Spawn smoke.
 				if(m_fPrevParticleFrame < (m_fPrevStateFrame + m_fFrameCountUpSpecialStartUp)){
 					if(m_fCurrentFrame >= (m_fPrevStateFrame + m_fFrameCountUpSpecialStartUp + c_fUpSpecialParticleStartFrame)){
-						GameObject Up_Special = Instantiate(pF_Up_Special, new Vector3(Instance.transform.position.x, Instance.transform.position.y + (float)(gameObject.transform.localScale.y * c_fUpSpecialHeightUpwardAdjust), 0.0f), Instance.transform.rotation) as GameObject;
+						GameObject Up_Special = Instantiate(pF_Up_Special, new Vector3(Instance.transform.position.x, Instance.transform.position.y + gameObject.transform.localScale.y * c_fUpSpecialHeightUpwardAdjust, 0.0f), Instance.transform.rotation) as GameObject;
 						Up_Special.GetComponent<Particle_Kaizen_Up>().Initialize(0.5f, Random.Range(0, 4));
 						m_fPrevParticleFrame = m_fCurrentFrame;
 					}
 				}
 				else{
 					if(m_fCurrentFrame >= (m_fPrevParticleFrame + c_fUpSpecialParticleFrameInstanceIncrement)){
-						GameObject Up_Special = Instantiate(pF_Up_Special, new Vector3(Instance.transform.position.x, Instance.transform.position.y + (float)(gameObject.transform.localScale.y * c_fUpSpecialHeightUpwardAdjust), 0.0f), Instance.transform.rotation) as GameObject;
-						Up_Special.GetComponent<Particle_Kaizen_Up>().Initialize(0.5f + (float)(m_fCurrentFrame - (m_fPrevStateFrame + m_fFrameCountUpSpecialStartUp)) / (float)m_fFrameCountUpSpecialActive, Random.Range(0, 4));
+						GameObject Up_Special = Instantiate(pF_Up_Special, new Vector3(Instance.transform.position.x, Instance.transform.position.y + gameObject.transform.localScale.y * c_fUpSpecialHeightUpwardAdjust, 0.0f), Instance.transform.rotation) as GameObject;
+						Up_Special.GetComponent<Particle_Kaizen_Up>().Initialize(0.5f + (m_fCurrentFrame - (m_fPrevStateFrame + m_fFrameCountUpSpecialStartUp)) / m_fFrameCountUpSpecialActive, Random.Range(0, 4));
 						m_fPrevParticleFrame = m_fCurrentFrame;
 					}
 				}
