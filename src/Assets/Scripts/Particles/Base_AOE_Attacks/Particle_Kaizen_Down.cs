@@ -107,7 +107,7 @@ public class Particle_Kaizen_Down : MonoBehaviour {
 				else
 				{
 					float l_fGrowthPercent = 1 - ((m_iCurrentFrame - c_iDyingStartFrame)/
-						((float)c_iMaxFrameLife - (float)c_iDyingStartFrame));
+						((float)c_iMaxFrameLife - c_iDyingStartFrame));
 					
 					transform.localScale = new Vector3(transform.localScale.x,l_fGrowthPercent,transform.localScale.z);
 					

@@ -11,7 +11,7 @@ namespace ERCharacter.Player_Particle.Kaizen_Jump
 		private const float c_fAccelSpeed = 10f;
 		private const float c_fMaxSpeed = 65f;
 
-		private const float c_iMaxLifeFrames = 120.0f;
+		private const float c_fMaxLifeFrames = 120.0f;
 
 		public GameObject pF_DisplayTexture;
 		public GameObject pF_ProjectileDispurse;
@@ -80,7 +80,7 @@ namespace ERCharacter.Player_Particle.Kaizen_Jump
 
 		void NaturalDecayManager()
 		{
-			if (m_iCurrentFrame > c_iMaxLifeFrames)
+			if (m_iCurrentFrame > c_fMaxLifeFrames)
 			{
 				Destroy(gameObject);
 			}
