@@ -138,7 +138,7 @@ public class CharacterManager : MonoBehaviour {
 						bConflict = false;
 						for (int jj = ii-1; jj >= 0; jj--)
 						{
-							if (m_eCMIPlayerInput[jj] != eCMInput.eCMIAI 
+							if (m_eCMIPlayerInput[jj] != eCMInput.eCMINull 
 								&& m_iSpawnLocID[jj] == m_iSpawnLocID[ii])
 							{
 								bConflict = true;
@@ -157,7 +157,7 @@ public class CharacterManager : MonoBehaviour {
 
 	private void PostStartSpawn( eCMChar a_Character, int a_IDPos )
 	{
-		int spawnPosID = Random.Range(0, c_iMaxSpawnPos);
+		int spawnPosID = m_iSpawnLocID[a_IDPos - 1];
 		GameObject newCharacter;
 		switch(a_Character)
 		{
