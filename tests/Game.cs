@@ -65,6 +65,16 @@ public abstract class Game : IDisposable {
 		throw new Xunit.Sdk.XunitException("Not reached in " + a_MaxFrames + " frames.");
 	}
 
+	// The texture offsets along x that a display texture shows over the next frames.
+	protected static HashSet<float> Offsets(GameObject a_Texture, int a_Frames){
+		HashSet<float> offsets = new HashSet<float>();
+		for(int ii = 0; ii < a_Frames; ii++){
+			Run(1);
+			offsets.Add(a_Texture.renderer.material.mainTextureOffset.x);
+		}
+		return offsets;
+	}
+
 	// Holds the button for one frame; that frame.
 	protected static int Press(string a_Button){
 		Input.SetButton(a_Button, true);

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using UnityEngine;
 using ERCharacter;
+using ERCharacter.Player_Particle.Kaizen_Stand;
+using ERCharacter.Player_Particle.Kaizen_Jump;
 using Xunit;
 
 // One short test for each job, as the example joins the scripts.
@@ -161,6 +163,7 @@ public class JobTests : Game {
 		float second = shot.position.x;
 		Run(1);
 		Assert.True(shot.position.x - second < second - first && second < first);
+		Assert.Equal(4, Offsets(shot.GetComponent<Particle_Kaizen_Stand>().pF_DisplayTexture, 12).Count);
 
 		Assert.Equal(start + 20, Until(() => State == "ePSIdle"));
 		Until(() => Clones("Particle_Kaizen_Stand_Dispurse").Count == 1, 60);
@@ -240,9 +243,12 @@ public class JobTests : Game {
 		Run(2);
 		Assert.True(shot.position.x < from.x);
 		Assert.Equal(Math.Tan(30.0 * Math.PI / 180.0), (shot.position.y - from.y) / (shot.position.x - from.x), 3);
+		Assert.Equal(4, Offsets(shot.GetComponent<Particle_Kaizen_Jump>().pF_DisplayTexture, 12).Count);
 		Until(() => Clones("Particle_Kaizen_Jump_Dispurse").Count == 1);
 		Assert.Contains("Collision with the landscape", Log);
 		Assert.Empty(Clones("Particle_Kaizen_Jump"));
+		GameObject burst = Clones("Particle_Kaizen_Jump_Dispurse")[0];
+		Assert.Equal(4, Offsets(burst.GetComponent<Particle_Kaizen_Jump_Dispurse>().pF_DisplayTexture, 7).Count);
 	}
 
 	[Fact]

@@ -56,7 +56,7 @@ namespace ERCharacter.Player_Particle.Kaizen_Jump
 		{
 			if (m_iCurrentFrame >= m_iPrevAnimFrame + c_iAnimationRate)
 			{
-				m_iCurrentAnimFrame = (m_iCurrentFrame % (c_iNumAnimFrames * c_iAnimationRate)) / c_iNumAnimFrames;
+				m_iCurrentAnimFrame = (m_iCurrentFrame % (c_iNumAnimFrames * c_iAnimationRate)) / c_iAnimationRate;
 				
 				pF_DisplayTexture.renderer.material.mainTextureOffset = new Vector2(0.25f * m_iCurrentAnimFrame, 0);
 				

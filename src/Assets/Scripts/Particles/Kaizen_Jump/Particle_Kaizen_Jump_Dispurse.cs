@@ -30,7 +30,7 @@ public class Particle_Kaizen_Jump_Dispurse : MonoBehaviour {
 			}
 			else
 			{
-				pF_DisplayTexture.renderer.material.mainTextureOffset = new Vector2(0.25f * (m_iCurrentFrame / 4), 0);
+				pF_DisplayTexture.renderer.material.mainTextureOffset = new Vector2(0.25f * (m_iCurrentFrame / c_iAnimationRate), 0);
 				
 				m_iPrevAnimFrame += c_iAnimationRate;
 			}
